@@ -448,8 +448,9 @@ public class XYZDemoDialog : Form
                 uint memory2 = (uint)(*(int*)((nint)Module1.ICNC2 + 120));
                 textBoxMEM2.Text = memory2.ToString("D1");
                 // The bar's Maximum is 8192, and Value must stay within 0..8192 or the assignment
-                // throws. Example: 8192 at offset 160 minus 1000 at offset 36 gives 7192.
-                progressBarBufferLevel.Value = *(int*)((nint)Module1.ICNC2 + 160) - *(int*)((nint)Module1.ICNC2 + 36);
+                // throws, so the fill is held within them. Example: 8192 at offset 160 minus 1000
+                // at offset 36 gives 7192.
+                progressBarBufferLevel.Value = Math.Min(Math.Max(*(int*)((nint)Module1.ICNC2 + 160) - *(int*)((nint)Module1.ICNC2 + 36), progressBarBufferLevel.Minimum), progressBarBufferLevel.Maximum);
             }
             else if (tabControl.SelectedIndex == 1 && !InformationsAvailable)
             {
@@ -492,16 +493,19 @@ public class XYZDemoDialog : Form
 
     private unsafe void buttonPosActuelle_Click(object sender, EventArgs e)
     {
-        *(int*)((nint)Module1.ICNC2 + 140) = *(int*)((nint)Module1.ICNC2 + 68);
-        *(int*)((nint)Module1.ICNC2 + 144) = *(int*)((nint)Module1.ICNC2 + 72);
-        *(int*)((nint)Module1.ICNC2 + 148) = *(int*)((nint)Module1.ICNC2 + 76);
-        *(int*)((nint)Module1.ICNC2 + 152) = *(int*)((nint)Module1.ICNC2 + 80);
-        *(int*)((nint)Module1.ICNC2 + 156) = *(int*)((nint)Module1.ICNC2 + 84);
-        // Indices 5, 6 and 7 match the ones button1_Click passes to Module1.mu.
-        Module1.mv(Module1.ICNC2, 5, *(int*)((nint)Module1.ICNC2 + 68));
-        Module1.mv(Module1.ICNC2, 6, *(int*)((nint)Module1.ICNC2 + 72));
-        Module1.mv(Module1.ICNC2, 7, *(int*)((nint)Module1.ICNC2 + 76));
-        GC.KeepAlive(this);
+        if (Module1.ICNC2 != null)
+        {
+            *(int*)((nint)Module1.ICNC2 + 140) = *(int*)((nint)Module1.ICNC2 + 68);
+            *(int*)((nint)Module1.ICNC2 + 144) = *(int*)((nint)Module1.ICNC2 + 72);
+            *(int*)((nint)Module1.ICNC2 + 148) = *(int*)((nint)Module1.ICNC2 + 76);
+            *(int*)((nint)Module1.ICNC2 + 152) = *(int*)((nint)Module1.ICNC2 + 80);
+            *(int*)((nint)Module1.ICNC2 + 156) = *(int*)((nint)Module1.ICNC2 + 84);
+            // Indices 5, 6 and 7 match the ones button1_Click passes to Module1.mu.
+            Module1.mv(Module1.ICNC2, 5, *(int*)((nint)Module1.ICNC2 + 68));
+            Module1.mv(Module1.ICNC2, 6, *(int*)((nint)Module1.ICNC2 + 72));
+            Module1.mv(Module1.ICNC2, 7, *(int*)((nint)Module1.ICNC2 + 76));
+            GC.KeepAlive(this);
+        }
     }
 
     private unsafe void button1_Click(object sender, EventArgs e)

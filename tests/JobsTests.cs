@@ -88,6 +88,12 @@ public unsafe class JobsTests
         Assert.Equal("8000001A", Find<TextBox>(window, "textBoxState").Text);
         Assert.Equal("12.5 mm", Find<TextBox>(window, "ProbePosition").Text);
         Assert.Equal("42", Find<TextBox>(window, "textBoxMEM2").Text);
+        board->BufferFreeRoom = 9000;
+        Assert.True(Pump(() => bufferLevel.Value == 0));
+        board->BufferSize = 16384;
+        board->BufferFreeRoom = 0;
+        Assert.True(Pump(() => bufferLevel.Value == 8192));
+        board->BufferSize = board->BufferFreeRoom = 8192;
     }
 
     [Fact]
@@ -127,6 +133,10 @@ public unsafe class JobsTests
         Find<Button>(window, "buttonPosActuelle").PerformClick();
         Assert.Equal(new[] { 101, -102, 103, 104, 105 }, new[] { board->CumulX, board->CumulY, board->CumulZ, board->CumulA, board->CumulB });
         Assert.Equal(new[] { 101, -102, 103 }, new[] { Module1.mu(board, 5), Module1.mu(board, 6), Module1.mu(board, 7) });
+        Module1.ICNC2 = null;
+        Exception thrown = Record.Exception(() => Find<Button>(window, "buttonPosActuelle").PerformClick());
+        Module1.ICNC2 = board;
+        Assert.Null(thrown);
     }
 
     [Fact]
