@@ -459,9 +459,8 @@ public class XYZDemoDialog : Form
                 uint analogOutputs = (uint)(*(int*)((nint)Module1.ICNC2 + 188));
                 uint analogInputResolution = (uint)(*(int*)((nint)Module1.ICNC2 + 204));
                 uint analogInputs = (uint)(*(int*)((nint)Module1.ICNC2 + 184));
-                CICNC2* digitalCountPointer = (CICNC2*)((nint)Module1.ICNC2 + 192);
-                uint digitalOutputs = (uint)(*(int*)digitalCountPointer);
-                uint digitalInputs = (uint)(*(int*)digitalCountPointer);
+                uint digitalOutputs = (uint)(*(int*)((nint)Module1.ICNC2 + 192));
+                uint digitalInputs = (uint)(*(int*)((nint)Module1.ICNC2 + 192));
                 uint firmwareMinor = (uint)(*(int*)((nint)Module1.ICNC2 + 168));
                 uint firmwareMajor = (uint)(*(int*)((nint)Module1.ICNC2 + 164));
                 uint boardVersion = (uint)(*(int*)((nint)Module1.ICNC2 + 180));
