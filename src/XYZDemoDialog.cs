@@ -477,15 +477,14 @@ public class XYZDemoDialog : Form
         {
             // Items 0..2 become modes 1..3. A cleared selection (-1) gives 0.
             int newMode = comboBox1.SelectedIndex + 1;
-            CICNC2* ptr = Module1.ICNC2;
-            int currentMode = *(int*)((nint)ptr + 56);
+            int currentMode = *(int*)((nint)Module1.ICNC2 + 56);
             // The new mode is written only when the stored mode is already 1..3. Offset 60 is
             // zeroed either way.
             if (currentMode > 0 && currentMode <= 3)
             {
-                *(int*)((nint)ptr + 56) = newMode;
+                *(int*)((nint)Module1.ICNC2 + 56) = newMode;
             }
-            *(int*)((nint)ptr + 60) = 0;
+            *(int*)((nint)Module1.ICNC2 + 60) = 0;
             GC.KeepAlive(this);
         }
     }
