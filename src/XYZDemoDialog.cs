@@ -107,10 +107,9 @@ public class XYZDemoDialog : Form
 
     private void DisposeComponents()
     {
-        System.ComponentModel.IContainer container = components;
-        if (container != null)
+        if (components != null)
         {
-            container.Dispose();
+            components.Dispose();
         }
         GC.KeepAlive(this);
     }
@@ -538,8 +537,7 @@ public class XYZDemoDialog : Form
     {
     }
 
-    [System.Runtime.ExceptionServices.HandleProcessCorruptedStateExceptions]
-    protected override void Dispose([System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)] bool disposing)
+    protected override void Dispose(bool disposing)
     {
         if (disposing)
         {
