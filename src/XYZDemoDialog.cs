@@ -45,7 +45,7 @@ public class XYZDemoDialog : Form
 
     private TabPage tabPageStatus;
 
-    private TabPage tabPageInorfmations;
+    private TabPage tabPageInformations;
 
     public Label label3;
 
@@ -149,11 +149,11 @@ public class XYZDemoDialog : Form
         label1 = new Label();
         textBoxB = new TextBox();
         textBoxA = new TextBox();
-        tabPageInorfmations = new TabPage();
+        tabPageInformations = new TabPage();
         labelBoardInformations = new Label();
         tabControl.SuspendLayout();
         tabPageStatus.SuspendLayout();
-        tabPageInorfmations.SuspendLayout();
+        tabPageInformations.SuspendLayout();
         base.SuspendLayout();
         textBoxX.Location = new System.Drawing.Point(26, 6);
         textBoxX.Name = "textBoxX";
@@ -219,7 +219,7 @@ public class XYZDemoDialog : Form
         timer1.Interval = 15;
         timer1.Tick += new System.EventHandler(timer1_Tick);
         tabControl.Controls.Add(tabPageStatus);
-        tabControl.Controls.Add(tabPageInorfmations);
+        tabControl.Controls.Add(tabPageInformations);
         tabControl.Location = new System.Drawing.Point(12, 12);
         tabControl.Name = "tabControl";
         tabControl.SelectedIndex = 0;
@@ -369,14 +369,14 @@ public class XYZDemoDialog : Form
         textBoxA.Size = new System.Drawing.Size(77, 20);
         textBoxA.TabIndex = 15;
         textBoxA.TextAlign = HorizontalAlignment.Right;
-        tabPageInorfmations.Controls.Add(labelBoardInformations);
-        tabPageInorfmations.Location = new System.Drawing.Point(4, 22);
-        tabPageInorfmations.Name = "tabPageInorfmations";
-        tabPageInorfmations.Padding = new System.Windows.Forms.Padding(3);
-        tabPageInorfmations.Size = new System.Drawing.Size(457, 197);
-        tabPageInorfmations.TabIndex = 1;
-        tabPageInorfmations.Text = "Informations";
-        tabPageInorfmations.UseVisualStyleBackColor = true;
+        tabPageInformations.Controls.Add(labelBoardInformations);
+        tabPageInformations.Location = new System.Drawing.Point(4, 22);
+        tabPageInformations.Name = "tabPageInformations";
+        tabPageInformations.Padding = new System.Windows.Forms.Padding(3);
+        tabPageInformations.Size = new System.Drawing.Size(457, 197);
+        tabPageInformations.TabIndex = 1;
+        tabPageInformations.Text = "Informations";
+        tabPageInformations.UseVisualStyleBackColor = true;
         labelBoardInformations.AutoSize = true;
         labelBoardInformations.Location = new System.Drawing.Point(38, 27);
         labelBoardInformations.Name = "labelBoardInformations";
@@ -395,8 +395,8 @@ public class XYZDemoDialog : Form
         tabControl.ResumeLayout(false);
         tabPageStatus.ResumeLayout(false);
         tabPageStatus.PerformLayout();
-        tabPageInorfmations.ResumeLayout(false);
-        tabPageInorfmations.PerformLayout();
+        tabPageInformations.ResumeLayout(false);
+        tabPageInformations.PerformLayout();
         base.ResumeLayout(false);
     }
 
