@@ -111,7 +111,6 @@ public class XYZDemoDialog : Form
         {
             components.Dispose();
         }
-        GC.KeepAlive(this);
     }
 
     private void InitializeComponent()
@@ -415,7 +414,6 @@ public class XYZDemoDialog : Form
             // While offset 24 is zero, nothing on either tab is refreshed.
             if (*(int*)((nint)Module1.ICNC2 + 24) == 0)
             {
-                GC.KeepAlive(this);
             }
             else if (tabControl.SelectedIndex == 0)
             {
@@ -484,7 +482,6 @@ public class XYZDemoDialog : Form
                 *(int*)((nint)Module1.ICNC2 + 56) = newMode;
             }
             *(int*)((nint)Module1.ICNC2 + 60) = 0;
-            GC.KeepAlive(this);
         }
     }
 
@@ -501,7 +498,6 @@ public class XYZDemoDialog : Form
             Module1.mv(Module1.ICNC2, 5, *(int*)((nint)Module1.ICNC2 + 68));
             Module1.mv(Module1.ICNC2, 6, *(int*)((nint)Module1.ICNC2 + 72));
             Module1.mv(Module1.ICNC2, 7, *(int*)((nint)Module1.ICNC2 + 76));
-            GC.KeepAlive(this);
         }
     }
 
@@ -514,7 +510,6 @@ public class XYZDemoDialog : Form
         Mem6.Text = memory6.ToString("D1");
         int memory7 = Module1.mu(Module1.ICNC2, 7);
         Mem7.Text = memory7.ToString("D1");
-        GC.KeepAlive(this);
     }
 
     private unsafe void XYZDemoDialog_VisibleChanged(object sender, EventArgs e)
@@ -526,7 +521,6 @@ public class XYZDemoDialog : Form
             // time the window is shown.
             comboBox1.SelectedIndex = *(int*)((nint)Module1.ICNC2 + 56) - 1;
         }
-        GC.KeepAlive(this);
     }
 
     private void textBoxState_TextChanged(object sender, EventArgs e)
